@@ -85,8 +85,7 @@ namespace Tribe.Cache.Helpers
             }
             catch (ArgumentException)
             {
-                var cacheTableItemResult = source.Get(cacheId);
-                return cacheTableItemResult;
+                return source.Get(cacheId);
             }
             finally
             {
